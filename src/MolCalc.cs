@@ -51,6 +51,12 @@ namespace molcalc
 			InitializeComponent();
 		}
 
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new MolCalc());
+		}
+
 		private void InitializeComponent()
 		{
 			this.TabControl1 = new System.Windows.Forms.TabControl();
@@ -403,6 +409,156 @@ namespace molcalc
 		private void ButtonMWUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			RunParsing();
+		}
+		/// <summary>
+		/// Reads textBoxMW as a keyword or a formula, shows the weight in AnswerMW and one line per
+		/// element in listboxMW. Groups in parentheses nest: each "(" starts a new table of counts,
+		/// and ")" adds it, times the count after it, to the table outside.
+		/// </summary>
+		private void RunParsing()
+		{
+			string [] Atoms = null;
+			double [] AWeights = null;
+			string [] Keywords = null;
+			string [] Formulas = null;
+			GetPeriodic(ref Atoms, ref AWeights);
+			GetKeywords(ref Keywords, ref Formulas);
+
+			string formula = textBoxMW.Text.Trim();
+			bool keyword = false;
+			for (int k = 0; k < Keywords.Length; k++)
+			{
+				if (String.Compare(formula, Keywords[k], true) == 0)
+				{
+					formula = Formulas[k];
+					keyword = true;
+					break;
+				}
+			}
+
+			System.Collections.Generic.Stack<int[]> groups = new System.Collections.Generic.Stack<int[]>();
+			System.Collections.Generic.List<int> order = new System.Collections.Generic.List<int>();
+			groups.Push(new int[Atoms.Length]);
+			string error = null;
+			if (formula.Length == 0) error = "Type a formula or keyword";
+			int pos = 0;
+			while (error == null && pos < formula.Length)
+			{
+				char c = formula[pos];
+				int atom = -1;
+				if (c == '(')
+				{
+					groups.Push(new int[Atoms.Length]);
+					pos++;
+					continue;
+				}
+				else if (c == ')')
+				{
+					if (groups.Count < 2)
+					{
+						error = "Unmatched parenthesis";
+						break;
+					}
+					pos++;
+				}
+				else if (Char.IsUpper(c))
+				{
+					string symbol = c.ToString();
+					pos++;
+					if (pos < formula.Length && Char.IsLower(formula[pos]))
+					{
+						symbol += formula[pos];
+						pos++;
+					}
+					atom = Array.IndexOf(Atoms, symbol.PadLeft(2));
+					if (atom < 0)
+					{
+						error = "Unknown element: " + symbol;
+						break;
+					}
+					if (!order.Contains(atom)) order.Add(atom);
+				}
+				else
+				{
+					error = "Unexpected character: " + c;
+					break;
+				}
+
+				int count = 0;
+				int start = pos;
+				while (pos < formula.Length && formula[pos] >= '0' && formula[pos] <= '9')
+				{
+					count = count * 10 + (formula[pos] - '0');
+					pos++;
+				}
+				if (pos == start) count = 1;
+
+				if (atom >= 0)
+				{
+					groups.Peek()[atom] += count;
+				}
+				else
+				{
+					int[] inner = groups.Pop();
+					for (int i = 0; i < inner.Length; i++) groups.Peek()[i] += inner[i] * count;
+				}
+			}
+			if (error == null && groups.Count > 1) error = "Unmatched parenthesis";
+
+			listboxMW.Items.Clear();
+			if (error != null)
+			{
+				AnswerMW.Text = error;
+				textBoxMW.BackColor = Color.PaleVioletRed;
+				return;
+			}
+
+			int[] counts = groups.Peek();
+			double weight = 0;
+			foreach (int a in order) weight += counts[a] * AWeights[a];
+			if (keyword) listboxMW.Items.Add(formula);
+			foreach (int a in order)
+			{
+				listboxMW.Items.Add(Atoms[a].Trim() + " " + counts[a].ToString() + "   " + Math.Round(100 * counts[a] * AWeights[a] / weight, 2).ToString() + " %");
+			}
+			AnswerMW.Text = Math.Round(weight, 4).ToString() + " g/mol";
+			textBoxMW.BackColor = Color.White;
+		}
+		/// <summary>
+		/// Builds parallel arrays of the keywords that RunParsing knows, each paired with its
+		/// formula. Keywords are matched without regard to case.
+		/// </summary>
+		private void GetKeywords(ref string [] Keywords, ref string [] Formulas)
+		{
+			Keywords = new string[13];
+			Formulas = new string[13];
+
+			Keywords[0]="water";
+			Formulas[0]="H2O";
+			Keywords[1]="ethanol";
+			Formulas[1]="C2H5OH";
+			Keywords[2]="methanol";
+			Formulas[2]="CH3OH";
+			Keywords[3]="glucose";
+			Formulas[3]="C6H12O6";
+			Keywords[4]="sucrose";
+			Formulas[4]="C12H22O11";
+			Keywords[5]="glycerol";
+			Formulas[5]="C3H8O3";
+			Keywords[6]="urea";
+			Formulas[6]="CH4N2O";
+			Keywords[7]="glycine";
+			Formulas[7]="C2H5NO2";
+			Keywords[8]="tris";
+			Formulas[8]="C4H11NO3";
+			Keywords[9]="hepes";
+			Formulas[9]="C8H18N2O4S";
+			Keywords[10]="edta";
+			Formulas[10]="C10H16N2O8";
+			Keywords[11]="sds";
+			Formulas[11]="C12H25NaO4S";
+			Keywords[12]="dtt";
+			Formulas[12]="C4H10O2S2";
 		}
 		/// <summary>
 		/// Builds parallel arrays of 109 symbols and weights, where each index pairs one symbol
