@@ -372,14 +372,12 @@ namespace molcalc
 			if (System.Double.TryParse( ((TextBox)sender).Text, out value))
 			{
 				calculate();
-				System.Drawing.Color col = Color.White;
-				((TextBox)sender).BackColor = col;
+				((TextBox)sender).BackColor = Color.White;
 
 			}
 			else
 			{
-				System.Drawing.Color col = Color.PaleVioletRed;
-				((TextBox)sender).BackColor = col;
+				((TextBox)sender).BackColor = Color.PaleVioletRed;
 
 			}
 		}
