@@ -93,14 +93,14 @@ namespace molcalc
 			this.textBox1.Text = "0.1";
 			this.textBox1.Font=new System.Drawing.Font(this.textBox1.Font.Name, 13, this.textBox1.Font.Style);
 
-			this.textBox1.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextMW1);
+			this.textBox1.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextKeyPress);
 	
 			this.textBox1.BorderStyle=System.Windows.Forms.BorderStyle.None;
 
 			this.textBox1.TextAlign=System.Windows.Forms.HorizontalAlignment.Left;
 
-			this.textBox1.TextChanged+=new System.EventHandler(this.TextChanged);
-			this.textBox1.Enter+=new System.EventHandler(this.TextChanged);
+			this.textBox1.TextChanged+=new System.EventHandler(this.TextBoxChanged);
+			this.textBox1.Enter+=new System.EventHandler(this.TextBoxChanged);
 
 			this.label2.AutoSize = true;
 			this.label2.Location = new System.Drawing.Point(190, 116);
@@ -117,11 +117,11 @@ namespace molcalc
 			this.textBox2.Text = "0.1";
 			this.textBox2.TextAlign=System.Windows.Forms.HorizontalAlignment.Left;
 
-			this.textBox2.TextChanged+=new System.EventHandler(this.TextChanged);
-			this.textBox2.Enter+=new System.EventHandler(this.TextChanged);
+			this.textBox2.TextChanged+=new System.EventHandler(this.TextBoxChanged);
+			this.textBox2.Enter+=new System.EventHandler(this.TextBoxChanged);
 
 			this.textBox2.Font=new System.Drawing.Font(this.textBox2.Font.Name, 13, this.textBox2.Font.Style);
-			this.textBox2.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextMW1);
+			this.textBox2.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextKeyPress);
 
 			this.textBox2.BorderStyle=System.Windows.Forms.BorderStyle.None;
 		
@@ -140,10 +140,10 @@ namespace molcalc
 			this.textBox3.Text = "0.1";
 			this.textBox3.TextAlign=System.Windows.Forms.HorizontalAlignment.Left;
 
-			this.textBox3.TextChanged+=new System.EventHandler(this.TextChanged);
-			this.textBox3.Enter+=new System.EventHandler(this.TextChanged);
+			this.textBox3.TextChanged+=new System.EventHandler(this.TextBoxChanged);
+			this.textBox3.Enter+=new System.EventHandler(this.TextBoxChanged);
 			this.textBox3.Font=new System.Drawing.Font(this.textBox3.Font.Name, 13, this.textBox3.Font.Style);
-			this.textBox3.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextMW1);
+			this.textBox3.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextKeyPress);
 
 			this.textBox3.BorderStyle=System.Windows.Forms.BorderStyle.None;
 
@@ -161,7 +161,7 @@ namespace molcalc
 			this.textBox4.TabIndex = 8;
 			this.textBox4.Text = "????";
 			this.textBox4.Font=new System.Drawing.Font(this.textBox4.Font.Name, 13, this.textBox4.Font.Style);
-			this.textBox4.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextMW1);
+			this.textBox4.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextKeyPress);
 
 			this.textBox4.BorderStyle=System.Windows.Forms.BorderStyle.None;
 
@@ -270,8 +270,8 @@ namespace molcalc
 			this.textBoxMW.Text = "C2H5OH";
 			this.textBoxMW.Font=new System.Drawing.Font(this.textBox2.Font.Name, 13, this.textBox2.Font.Style);
 
-			this.textBoxMW.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextMW1);
-			this.textBoxMW.KeyDown+=new System.Windows.Forms.KeyEventHandler(this.TextMWChanged);
+			this.textBoxMW.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextKeyPress);
+			this.textBoxMW.KeyDown+=new System.Windows.Forms.KeyEventHandler(this.TextMWKey);
 
 			this.textBoxMW.TextAlign=System.Windows.Forms.HorizontalAlignment.Left;
 
@@ -287,7 +287,7 @@ namespace molcalc
 			this.buttonMWGo.TabIndex = 1;
 			this.buttonMWGo.Text = "GO";
 			this.buttonMWGo.Font=new System.Drawing.Font(this.buttonMWGo.Font.Name, 10, System.Drawing.FontStyle.Bold);
-			this.buttonMWGo.KeyUp+=new KeyEventHandler(this.TextMWChanged);
+			this.buttonMWGo.KeyUp+=new KeyEventHandler(this.TextMWKey);
 			this.buttonMWGo.MouseUp+=new MouseEventHandler(this.ButtonMWUp);
 
 
@@ -297,7 +297,7 @@ namespace molcalc
 			this.AnswerMW.Size = new System.Drawing.Size(258, 30);
 			this.AnswerMW.TabIndex = 1;
 			this.AnswerMW.Text = ":-D";
-			this.AnswerMW.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextMW1);
+			this.AnswerMW.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(this.TextKeyPress);
 			this.AnswerMW.TextAlign=System.Windows.Forms.HorizontalAlignment.Left;
 			this.AnswerMW.Font=new System.Drawing.Font(this.textBox2.Font.Name, 13, this.textBox2.Font.Style);
 
@@ -366,7 +366,7 @@ namespace molcalc
 		/// Handles both TextChanged and Enter. A box that does not parse as a double is shown in
 		/// red and leaves the result unchanged.
 		/// </summary>
-		private void TextChanged(object sender, System.EventArgs e)
+		private void TextBoxChanged(object sender, System.EventArgs e)
 		{
 			double value;
 			if (System.Double.TryParse( ((TextBox)sender).Text, out value))
@@ -385,7 +385,7 @@ namespace molcalc
 		/// Runs the formula lookup only on Return. It is attached to textBoxMW's KeyDown and to the
 		/// button's KeyUp.
 		/// </summary>
-		private void TextMWChanged(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void TextMWKey(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return) RunParsing(); 
 		}
@@ -397,7 +397,7 @@ namespace molcalc
 		/// Marks the Enter character as handled so that a '\r' is not processed by the text boxes.
 		/// On textBoxMW the Return key is acted on in KeyDown instead.
 		/// </summary>
-		private void TextMW1(object obj, KeyPressEventArgs e)
+		private void TextKeyPress(object obj, KeyPressEventArgs e)
 		{
 			if (e.KeyChar == '\r')
 			{

@@ -22,7 +22,7 @@ namespace molcalc.Tests
 		{
 			MolCalc form = new MolCalc();
 			Get<TextBox>(form, "textBoxMW").Text = text;
-			Call(form, "TextMWChanged", form, new KeyEventArgs(Keys.Return));
+			Call(form, "TextMWKey", form, new KeyEventArgs(Keys.Return));
 			return form;
 		}
 
