@@ -870,15 +870,15 @@ namespace molcalc
 		{
 			if (finishsetup==true)
 			{
-				double mwt, conc, vol, answer = 0;
+				double value1, value2, value3, answer = 0;
 				int mode;
 				mode = comboBox1.SelectedIndex;
 				// Nothing is recalculated while any of the three inputs fails to parse. The fields
 				// keep their last good values. Parsing uses the current culture's decimal
 				// separator.
-				if ((double.TryParse(textBox1.Text, out mwt)) &&
-					(double.TryParse(textBox2.Text, out conc)) &&
-					(double.TryParse(textBox3.Text, out vol)))
+				if ((double.TryParse(textBox1.Text, out value1)) &&
+					(double.TryParse(textBox2.Text, out value2)) &&
+					(double.TryParse(textBox3.Text, out value3)))
 				{
 					switch(mode)
 					{
@@ -888,36 +888,36 @@ namespace molcalc
 							// Each case copies the three inputs back into the fields that match
 							// their meaning in this mode. That way setunits can put the right
 							// numbers into the right boxes when the user switches mode.
-							answer= recalc_units* (conc*mwt*vol);
-							MW=mwt;
-							C=conc;
-							V=vol;
+							answer= recalc_units* (value2*value1*value3);
+							MW=value1;
+							C=value2;
+							V=value3;
 							Wt=answer;
 							break;
-						// Here textBox2 holds the weight in mg, so conc is really a weight.
+						// Here textBox2 holds the weight in mg.
 						// Concentration in mM = 1000 × mg / (g/mol) / mL. For example, 1000 × 10 /
 						// 100 / 1 = 100 mM.
 						case 1: //Concentration
-							answer=recalc_units* (conc/mwt/vol);
-							MW=mwt;
-							Wt=conc;
-							V=vol;
+							answer=recalc_units* (value2/value1/value3);
+							MW=value1;
+							Wt=value2;
+							V=value3;
 							C = answer;
 							break;
 						case 2: //Volume
-							answer= recalc_units*(conc/mwt/vol);
-							MW=mwt;
-							Wt=conc;
-							C=vol;
+							answer= recalc_units*(value2/value1/value3);
+							MW=value1;
+							Wt=value2;
+							C=value3;
 							V = answer;
 							break;
 						// textBox1 holds the concentration here. MW = 1000 × mg / mM / mL. For
 						// example, 1000 × 10 / 100 / 1 = 100 g/mol.
 						case 3: //Mw
-							answer= recalc_units*(conc/mwt/vol);
-							C=mwt;
-							Wt=conc;
-							V=vol;
+							answer= recalc_units*(value2/value1/value3);
+							C=value1;
+							Wt=value2;
+							V=value3;
 							MW = answer;
 							break;
 					}
