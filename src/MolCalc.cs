@@ -282,7 +282,7 @@ namespace molcalc
 
 
 			this.buttonMWGo.Location = new System.Drawing.Point(218, 41);
-			this.buttonMWGo.Name = "textBoxMW";
+			this.buttonMWGo.Name = "buttonMWGo";
 			this.buttonMWGo.Size = new System.Drawing.Size(60, 30);
 			this.buttonMWGo.TabIndex = 1;
 			this.buttonMWGo.Text = "GO";
@@ -304,7 +304,7 @@ namespace molcalc
 			this.AnswerMW.BorderStyle=System.Windows.Forms.BorderStyle.None;
 
 			this.listboxMW.Location = new System.Drawing.Point(20, 125);
-			this.listboxMW.Name = "textBox2";
+			this.listboxMW.Name = "listboxMW";
 			this.listboxMW.Size = new System.Drawing.Size(258, 135);
 			this.listboxMW.TabIndex = 1;
 			this.listboxMW.Text = "0.1";
